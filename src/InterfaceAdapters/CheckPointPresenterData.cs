@@ -1,7 +1,5 @@
 using Il2CppInterop.Common.Attributes;
-using Il2CppInterop.Runtime.Attributes;
 using Il2CppInterop.Runtime;
-using Il2CppInterop.Runtime.InteropTypes.Fields;
 using Il2CppInterop.Runtime.InteropTypes.Arrays;
 using System.Diagnostics.CodeAnalysis;
 using Il2CppInterop.Runtime.InteropTypes;
