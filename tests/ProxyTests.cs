@@ -7,10 +7,11 @@ using GameAssembly;
 using Il2CppInterop.Runtime;
 using Il2CppInterop.Runtime.InteropTypes;
 using ST.Stage.ApplicationBusinessRules;
-using ST.Stage.FrameworksAndDrivers;
 using ST.Stage.InterfaceAdapters;
 using ST.Stage.InterfaceAdapters.ViewInterfaces;
 using Xunit;
+using ISceneTransitionTool = ST.Stage.InterfaceAdapters.ViewInterfaces.ISceneTransitionTool;
+using ISceneTransitionViewsFactory = ST.Stage.FrameworksAndDrivers.ISceneTransitionViewsFactory;
 
 public class ProxyTests
 {

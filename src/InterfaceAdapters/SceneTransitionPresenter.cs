@@ -3,8 +3,6 @@ using System.Threading;
 using Cysharp.Threading.Tasks;
 using ST.Sounds.Domain;
 using ST.Stage.ApplicationBusinessRules;
-using ST.Stage.InterfaceAdapters.ViewInterfaces;
-using ST.Stage.FrameworksAndDrivers;
 
 namespace ST.Stage.InterfaceAdapters
 {
