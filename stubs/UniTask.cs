@@ -37,7 +37,7 @@ namespace Cysharp.Threading.Tasks
         public static UniTask Delay(int millisecondsDelay, CancellationToken cancellationToken = default) =>
             new UniTask(Box(Task.Delay(millisecondsDelay, cancellationToken)));
 
-        /// <summary>Lets the task run on unobserved; a fault other than cancellation goes to stderr.</summary>
+        /// <summary>Lets the task run unobserved; a fault other than cancellation goes to stderr.</summary>
         public void Forget() =>
             TaskIn(this).ContinueWith(task => Console.Error.WriteLine(task.Exception.InnerException), TaskContinuationOptions.OnlyOnFaulted);
 
