@@ -125,13 +125,15 @@ namespace Il2CppInterop.Runtime
         {
             var klass = new Il2CppClass();
             if (declaringType == null)
-                Classes[assembly + "/" + ns + "." + name] = klass;
+                Classes[Key(assembly, ns, name)] = klass;
             else
                 declaringType.Nested[name] = klass;
             return klass;
         }
 
-        internal static Il2CppClass Class(string assembly, string ns, string name) => Classes[assembly + "/" + ns + "." + name];
+        private static string Key(string assembly, string ns, string name) => assembly + "/" + ns + "." + name;
+
+        internal static Il2CppClass Class(string assembly, string ns, string name) => Classes[Key(assembly, ns, name)];
 
         internal static Il2CppClass ClassOf(IntPtr obj) => Il2CppRecord.Of<Il2CppClass>(*(IntPtr*)obj);
 
@@ -166,7 +168,7 @@ namespace Il2CppInterop.Runtime
         }
 
         public static IntPtr GetIl2CppClass(string assemblyName, string namespaze, string className) =>
-            Classes.TryGetValue(assemblyName + "/" + namespaze + "." + className, out var klass) ? klass.Handle : IntPtr.Zero;
+            Classes.TryGetValue(Key(assemblyName, namespaze, className), out var klass) ? klass.Handle : IntPtr.Zero;
 
         public static IntPtr GetIl2CppNestedType(IntPtr enclosingType, string nestedTypeName) =>
             Il2CppRecord.Of<Il2CppClass>(enclosingType).Nested.TryGetValue(nestedTypeName, out var klass) ? klass.Handle : IntPtr.Zero;
