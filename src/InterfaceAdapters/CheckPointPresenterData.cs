@@ -24,8 +24,7 @@ namespace ST.Stage.InterfaceAdapters
         public unsafe CheckPointPresenterData() : this(IL2CPP.il2cpp_object_new(Il2CppClassPointerStore<CheckPointPresenterData>.NativeClassPtr))
         {
             IntPtr exception = default;
-            void** ptr = null;
-            IntPtr intPtr = IL2CPP.il2cpp_runtime_invoke(NativeMethodInfoPtr__ctor_Public_Void_0, IL2CPP.Il2CppObjectBaseToPtrNotNull(this), (void**)ptr, ref exception);
+            IL2CPP.il2cpp_runtime_invoke(NativeMethodInfoPtr__ctor_Public_Void_0, IL2CPP.Il2CppObjectBaseToPtrNotNull(this), null, ref exception);
             Il2CppException.RaiseExceptionIfNecessary(exception);
         }
         static CheckPointPresenterData()
@@ -49,13 +48,13 @@ namespace ST.Stage.InterfaceAdapters
             {
                 // Guid is a value type, so this returns a copy. Changing the copy has no effect
                 // until it is assigned back through the setter.
-                return *(Il2CppSystem.Guid*)(IntPtr)((byte*)(IntPtr)IL2CPP.Il2CppObjectBaseToPtrNotNull((Il2CppInterop.Runtime.InteropTypes.Il2CppObjectBase)this) + (nint)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__checkPointID));
+                return *(Il2CppSystem.Guid*)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__checkPointID));
             }
             // Writes the value in place. No write barrier is needed because the field holds no
             // object reference.
             set
             {
-                *(Il2CppSystem.Guid*)((byte*)(IntPtr)IL2CPP.Il2CppObjectBaseToPtrNotNull((Il2CppInterop.Runtime.InteropTypes.Il2CppObjectBase)this) + (nint)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__checkPointID)) = value;
+                *(Il2CppSystem.Guid*)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__checkPointID)) = value;
             }
         }
 
@@ -63,11 +62,11 @@ namespace ST.Stage.InterfaceAdapters
         {
             get
             {
-                return *(bool*)(IntPtr)((byte*)(IntPtr)IL2CPP.Il2CppObjectBaseToPtrNotNull((Il2CppInterop.Runtime.InteropTypes.Il2CppObjectBase)this) + (nint)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__isCheckPointOpen));
+                return *(bool*)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__isCheckPointOpen));
             }
             set
             {
-                *(bool*)((byte*)(IntPtr)IL2CPP.Il2CppObjectBaseToPtrNotNull((Il2CppInterop.Runtime.InteropTypes.Il2CppObjectBase)this) + (nint)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__isCheckPointOpen)) = value;
+                *(bool*)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__isCheckPointOpen)) = value;
             }
         }
     }

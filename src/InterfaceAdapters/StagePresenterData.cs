@@ -26,8 +26,7 @@ namespace ST.Stage.InterfaceAdapters
         public unsafe StagePresenterData() : this(IL2CPP.il2cpp_object_new(Il2CppClassPointerStore<StagePresenterData>.NativeClassPtr))
         {
             IntPtr exception = default;
-            void** ptr = null;
-            IntPtr intPtr = IL2CPP.il2cpp_runtime_invoke(NativeMethodInfoPtr__ctor_Public_Void_0, IL2CPP.Il2CppObjectBaseToPtrNotNull(this), (void**)ptr, ref exception);
+            IL2CPP.il2cpp_runtime_invoke(NativeMethodInfoPtr__ctor_Public_Void_0, IL2CPP.Il2CppObjectBaseToPtrNotNull(this), null, ref exception);
             // A native exception thrown by the constructor is rethrown here as a managed one.
             Il2CppException.RaiseExceptionIfNecessary(exception);
         }
@@ -58,11 +57,11 @@ namespace ST.Stage.InterfaceAdapters
             {
                 // The field offset is looked up on every access, and the value is read straight
                 // from native memory. Nothing is cached in the wrapper.
-                return *(bool*)(IntPtr)((byte*)(IntPtr)IL2CPP.Il2CppObjectBaseToPtrNotNull((Il2CppInterop.Runtime.InteropTypes.Il2CppObjectBase)this)+(nint)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__isNewStage));
+                return *(bool*)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__isNewStage));
             }
             set
             {
-                *(bool*)((byte*)(IntPtr)IL2CPP.Il2CppObjectBaseToPtrNotNull((Il2CppInterop.Runtime.InteropTypes.Il2CppObjectBase)this) + (nint)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__isNewStage)) = value;
+                *(bool*)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__isNewStage)) = value;
             }
         }
 
@@ -70,11 +69,11 @@ namespace ST.Stage.InterfaceAdapters
         {
             get
             {
-                return *(bool*)(IntPtr)((byte*)(IntPtr)IL2CPP.Il2CppObjectBaseToPtrNotNull((Il2CppInterop.Runtime.InteropTypes.Il2CppObjectBase)this)+(nint)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__isAnyCheckPointOpen));
+                return *(bool*)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__isAnyCheckPointOpen));
             }
             set
             {
-                *(bool*)((byte*)(IntPtr)IL2CPP.Il2CppObjectBaseToPtrNotNull((Il2CppInterop.Runtime.InteropTypes.Il2CppObjectBase)this) + (nint)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__isAnyCheckPointOpen)) = value;
+                *(bool*)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__isAnyCheckPointOpen)) = value;
             }
         }
 
@@ -82,12 +81,12 @@ namespace ST.Stage.InterfaceAdapters
         {
             get
             {
-                IntPtr intPtr = *(IntPtr*)((byte*)(IntPtr)IL2CPP.Il2CppObjectBaseToPtrNotNull((Il2CppInterop.Runtime.InteropTypes.Il2CppObjectBase)this) + (nint)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__defaultCheckPointData));
+                IntPtr intPtr = *(IntPtr*)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__defaultCheckPointData));
                 CheckPointPresenterData managedObject;
                 // A zero pointer becomes null instead of a wrapper over address zero. Each read
                 // builds a new wrapper, so two reads are never reference-equal even when they
                 // point at the same native object.
-                if ((nint)intPtr == 0)
+                if (intPtr == 0)
                 {
                     managedObject = null;
                 }
@@ -102,7 +101,7 @@ namespace ST.Stage.InterfaceAdapters
                 IntPtr intPtr = IL2CPP.Il2CppObjectBaseToPtrNotNull(this);
                 // Reference fields are stored through the collector's write barrier so the native
                 // GC tracks the new reference. A null value stores a null reference.
-                IL2CPP.il2cpp_gc_wbarrier_set_field(intPtr, (IntPtr)((byte*)(intPtr)+(nint)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__defaultCheckPointData)), IL2CPP.Il2CppObjectBaseToPtr(value));
+                IL2CPP.il2cpp_gc_wbarrier_set_field(intPtr, (IntPtr)((byte*)intPtr + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__defaultCheckPointData)), IL2CPP.Il2CppObjectBaseToPtr(value));
             }
         }
 
@@ -111,9 +110,9 @@ namespace ST.Stage.InterfaceAdapters
             get
             {
                 // Same null handling and fresh-wrapper rule as the default checkpoint.
-                IntPtr intPtr = *(IntPtr*)((byte*)(IntPtr)IL2CPP.Il2CppObjectBaseToPtrNotNull((Il2CppInterop.Runtime.InteropTypes.Il2CppObjectBase)this) + (nint)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__checkPoints));
+                IntPtr intPtr = *(IntPtr*)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__checkPoints));
                 Il2CppSystem.Collections.Generic.List<CheckPointPresenterData> managedObject;
-                if ((nint)intPtr == 0)
+                if (intPtr == 0)
                 {
                     managedObject = null;
                 }
@@ -126,7 +125,7 @@ namespace ST.Stage.InterfaceAdapters
             set
             {
                 IntPtr intPtr = IL2CPP.Il2CppObjectBaseToPtrNotNull(this);
-                IL2CPP.il2cpp_gc_wbarrier_set_field(intPtr, (IntPtr)((byte*)(intPtr)+(nint)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__checkPoints)), IL2CPP.Il2CppObjectBaseToPtr(value));
+                IL2CPP.il2cpp_gc_wbarrier_set_field(intPtr, (IntPtr)((byte*)intPtr + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__checkPoints)), IL2CPP.Il2CppObjectBaseToPtr(value));
             }
         }
     }
