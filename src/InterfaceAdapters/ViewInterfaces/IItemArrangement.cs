@@ -17,13 +17,12 @@ public class IItemArrangement : Il2CppObjectBase
 	public unsafe virtual void TidyUpItem()
     {
         IL2CPP.Il2CppObjectBaseToPtrNotNull(this);
-        var psrc = IntPtr.Zero;
-        IntPtr* intPtr = null;
+        var exception = IntPtr.Zero;
         // Looks up the override on the object's runtime class, so the concrete native
         // implementation runs. No arguments are passed.
-        var obj = IL2CPP.il2cpp_runtime_invoke(IL2CPP.il2cpp_object_get_virtual_method(IL2CPP.Il2CppObjectBaseToPtr(this), IItemArrangement.NativeMethodInfoPtr_TidyUpItem_Public_Abstract_Virtual_New_Void_0), IL2CPP.Il2CppObjectBaseToPtrNotNull(this), (void**)intPtr, ref psrc);
+        IL2CPP.il2cpp_runtime_invoke(IL2CPP.il2cpp_object_get_virtual_method(IL2CPP.Il2CppObjectBaseToPtr(this), IItemArrangement.NativeMethodInfoPtr_TidyUpItem_Public_Abstract_Virtual_New_Void_0), IL2CPP.Il2CppObjectBaseToPtrNotNull(this), null, ref exception);
         // Rethrows any exception recorded by the native call as a managed exception.
-        Il2CppException.RaiseExceptionIfNecessary(psrc);
+        Il2CppException.RaiseExceptionIfNecessary(exception);
     }
 
     public IItemArrangement(IntPtr pointer)

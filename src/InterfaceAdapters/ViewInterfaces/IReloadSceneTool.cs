@@ -18,12 +18,11 @@ public class IReloadSceneTool : Il2CppObjectBase
     public unsafe virtual UniTask Reload()
     {
         IL2CPP.Il2CppObjectBaseToPtrNotNull(this);
-        var psrc = IntPtr.Zero;
-        IntPtr* intPtr = null;
+        var exception = IntPtr.Zero;
         // The argument array is null because the native Reload takes no parameters. The virtual
         // lookup picks the concrete override.
-        var num = IL2CPP.il2cpp_runtime_invoke(IL2CPP.il2cpp_object_get_virtual_method(IL2CPP.Il2CppObjectBaseToPtr(this), IReloadSceneTool.NativeMethodInfoPtr_Reload_Public_Abstract_Virtual_New_UniTask_0), IL2CPP.Il2CppObjectBaseToPtrNotNull(this), (void**)intPtr, ref psrc);
-        Il2CppException.RaiseExceptionIfNecessary(psrc);
+        var num = IL2CPP.il2cpp_runtime_invoke(IL2CPP.il2cpp_object_get_virtual_method(IL2CPP.Il2CppObjectBaseToPtr(this), IReloadSceneTool.NativeMethodInfoPtr_Reload_Public_Abstract_Virtual_New_UniTask_0), IL2CPP.Il2CppObjectBaseToPtrNotNull(this), null, ref exception);
+        Il2CppException.RaiseExceptionIfNecessary(exception);
         // Wraps the native return value in a UniTask. Nothing is awaited inside this method.
         return new UniTask(num);
     }

@@ -14,19 +14,19 @@ public class ISceneTransitionTool : Il2CppObjectBase
 	public unsafe virtual UniTask Transition(Il2CppSystem.Collections.Generic.List<string> sceneNames, Il2CppSystem.Action transitionAction)
     {
         IL2CPP.Il2CppObjectBaseToPtrNotNull(this);
-        var psrc = IntPtr.Zero;
+        var exception = IntPtr.Zero;
         // Slot order must match the native parameter order: scene names first, then the action. No
         // null check is made on either argument here.
-        IntPtr* intPtr1 = stackalloc IntPtr[2]
+        IntPtr* arguments = stackalloc IntPtr[2]
         {
           IL2CPP.Il2CppObjectBaseToPtr(sceneNames),
           IL2CPP.Il2CppObjectBaseToPtr(transitionAction)
         };
         // The stack buffer only has to outlive this synchronous invoke. It is not kept after the
         // call returns.
-        var num = IL2CPP.il2cpp_runtime_invoke(IL2CPP.il2cpp_object_get_virtual_method(IL2CPP.Il2CppObjectBaseToPtr(this), ISceneTransitionTool.NativeMethodInfoPtr_Transition_Public_Abstract_Virtual_New_UniTask_List_1_String_Action_0), IL2CPP.Il2CppObjectBaseToPtrNotNull(this), (void**)intPtr1, ref psrc);
+        var num = IL2CPP.il2cpp_runtime_invoke(IL2CPP.il2cpp_object_get_virtual_method(IL2CPP.Il2CppObjectBaseToPtr(this), ISceneTransitionTool.NativeMethodInfoPtr_Transition_Public_Abstract_Virtual_New_UniTask_List_1_String_Action_0), IL2CPP.Il2CppObjectBaseToPtrNotNull(this), (void**)arguments, ref exception);
         // Checked before the result is wrapped, so a native failure never yields a task.
-        Il2CppException.RaiseExceptionIfNecessary(psrc);
+        Il2CppException.RaiseExceptionIfNecessary(exception);
         return new UniTask(num);
     }
 
