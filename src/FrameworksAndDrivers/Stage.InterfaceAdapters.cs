@@ -33,7 +33,7 @@ namespace ST.Stage.FrameworksAndDrivers
             // that case.
             Il2CppException.RaiseExceptionIfNecessary(exc);
             // Returned value types arrive boxed, so the bool is read from the unboxed payload.
-            return *(bool*)(nint)IL2CPP.il2cpp_object_unbox(num);
+            return *(bool*)IL2CPP.il2cpp_object_unbox(num);
         }
 
         [CallerCount(0)]
@@ -43,12 +43,11 @@ namespace ST.Stage.FrameworksAndDrivers
             nint exc = default(nint);
             nint num = IL2CPP.il2cpp_runtime_invoke(IL2CPP.il2cpp_object_get_virtual_method(IL2CPP.Il2CppObjectBaseToPtr(this), NativeMethodInfoPtr_GetItemArrangement_Public_Abstract_Virtual_New_IItemArrangement_0), IL2CPP.Il2CppObjectBaseToPtrNotNull(this), (void**)null, ref exc);
             Il2CppException.RaiseExceptionIfNecessary(exc);
-            nint item = num;
             InterfaceAdapters.ViewInterfaces.IItemArrangement result;
             // A zero return means the native method returned null, so no wrapper is created.
             if (!(num == 0))
             {
-                result = new InterfaceAdapters.ViewInterfaces.IItemArrangement(item);
+                result = new InterfaceAdapters.ViewInterfaces.IItemArrangement(num);
                 return result;
             }
             result = null;
@@ -168,8 +167,8 @@ namespace ST.Stage.ApplicationBusinessRules
             {
                 // The field offset is read from the runtime field info rather than hard-coded, so
                 // it follows the native class layout.
-                nint value = (nint)((byte*)(nint)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__sceneTransitionViewsFactory));
-                nint num = *(nint*)value;
+                nint fieldAddress = (nint)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__sceneTransitionViewsFactory));
+                nint num = *(nint*)fieldAddress;
                 FrameworksAndDrivers.ISceneTransitionViewsFactory result;
                 // A zero slot means the field is unset and maps to null instead of a wrapper
                 // around address zero.
@@ -187,7 +186,7 @@ namespace ST.Stage.ApplicationBusinessRules
                 // The write goes through the GC write barrier so the collector sees the new
                 // reference. A plain pointer store could leave the referenced object unaccounted
                 // for. A null value stores zero.
-                IL2CPP.il2cpp_gc_wbarrier_set_field(objectPointer, (nint)((byte*)objectPointer + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__sceneTransitionViewsFactory)), IL2CPP.Il2CppObjectBaseToPtr(value));
+                IL2CPP.il2cpp_gc_wbarrier_set_field(objectPointer, (nint)((byte*)objectPointer + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__sceneTransitionViewsFactory)), IL2CPP.Il2CppObjectBaseToPtr(value));
             }
         }
 
@@ -195,8 +194,8 @@ namespace ST.Stage.ApplicationBusinessRules
         {
             get
             {
-                nint value = (nint)((byte*)(nint)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__reloadSceneTool));
-                nint num = *(nint*)value;
+                nint fieldAddress = (nint)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__reloadSceneTool));
+                nint num = *(nint*)fieldAddress;
                 InterfaceAdapters.ViewInterfaces.IReloadSceneTool result;
                 if (!(num == 0))
                 {
@@ -210,7 +209,7 @@ namespace ST.Stage.ApplicationBusinessRules
             {
                 nint objectPointer = IL2CPP.Il2CppObjectBaseToPtrNotNull(this);
                 // Same barrier rule as the factory field setter.
-                IL2CPP.il2cpp_gc_wbarrier_set_field(objectPointer, (nint)((byte*)objectPointer + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__reloadSceneTool)), IL2CPP.Il2CppObjectBaseToPtr(value));
+                IL2CPP.il2cpp_gc_wbarrier_set_field(objectPointer, (nint)((byte*)objectPointer + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr__reloadSceneTool)), IL2CPP.Il2CppObjectBaseToPtr(value));
             }
         }
 
@@ -283,15 +282,15 @@ namespace ST.Stage.ApplicationBusinessRules
             {
                 get
                 {
-                    nint value = (nint)((byte*)(nint)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr___1__state));
+                    nint fieldAddress = (nint)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr___1__state));
                     // Holds the usual async state machine values: -1 before start or while
                     // running, -2 once finished, and a non-negative value while suspended at an
                     // await.
-                    return *(int*)value;
+                    return *(int*)fieldAddress;
                 }
                 set
                 {
-                    *(int*)((byte*)(nint)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr___1__state)) = value;
+                    *(int*)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr___1__state)) = value;
                 }
             }
 
@@ -299,11 +298,11 @@ namespace ST.Stage.ApplicationBusinessRules
             {
                 get
                 {
-                    nint value = (nint)((byte*)(nint)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr___t__builder));
+                    nint fieldAddress = (nint)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr___t__builder));
                     // Boxes the builder's current bytes into a new object, so the result is a
                     // snapshot. Changing it does not write back into the state machine, which is
                     // why there is no setter.
-                    return new Il2CppSystem.Runtime.CompilerServices.AsyncVoidMethodBuilder(IL2CPP.il2cpp_value_box(Il2CppInterop.Runtime.Il2CppClassPointerStore<Il2CppSystem.Runtime.CompilerServices.AsyncVoidMethodBuilder>.NativeClassPtr, value));
+                    return new Il2CppSystem.Runtime.CompilerServices.AsyncVoidMethodBuilder(IL2CPP.il2cpp_value_box(Il2CppInterop.Runtime.Il2CppClassPointerStore<Il2CppSystem.Runtime.CompilerServices.AsyncVoidMethodBuilder>.NativeClassPtr, fieldAddress));
                 }
             }
 
@@ -311,8 +310,8 @@ namespace ST.Stage.ApplicationBusinessRules
             {
                 get
                 {
-                    nint value = (nint)((byte*)(nint)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr___4__this));
-                    nint num = *(nint*)value;
+                    nint fieldAddress = (nint)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr___4__this));
+                    nint num = *(nint*)fieldAddress;
                     ReloadStageInteractor result;
                     if (!(num == 0))
                     {
@@ -326,7 +325,7 @@ namespace ST.Stage.ApplicationBusinessRules
                 {
                     nint objectPointer = IL2CPP.Il2CppObjectBaseToPtrNotNull(this);
                     // Same barrier rule for the back-reference to the owning interactor.
-                    IL2CPP.il2cpp_gc_wbarrier_set_field(objectPointer, (nint)((byte*)objectPointer + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr___4__this)), IL2CPP.Il2CppObjectBaseToPtr(value));
+                    IL2CPP.il2cpp_gc_wbarrier_set_field(objectPointer, (nint)((byte*)objectPointer + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr___4__this)), IL2CPP.Il2CppObjectBaseToPtr(value));
                 }
             }
 
@@ -334,10 +333,10 @@ namespace ST.Stage.ApplicationBusinessRules
             {
                 get
                 {
-                    nint value = (nint)((byte*)(nint)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr___u__1));
+                    nint fieldAddress = (nint)((byte*)IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr___u__1));
                     // Same snapshot rule as the builder: the returned awaiter is a boxed copy of
                     // the stored field.
-                    return new Cysharp.Threading.Tasks.UniTask.Awaiter(IL2CPP.il2cpp_value_box(Il2CppInterop.Runtime.Il2CppClassPointerStore<Cysharp.Threading.Tasks.UniTask.Awaiter>.NativeClassPtr, value));
+                    return new Cysharp.Threading.Tasks.UniTask.Awaiter(IL2CPP.il2cpp_value_box(Il2CppInterop.Runtime.Il2CppClassPointerStore<Cysharp.Threading.Tasks.UniTask.Awaiter>.NativeClassPtr, fieldAddress));
                 }
             }
         }
